@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public enum AssetType { SPRITE, HITMASK, ATTACK_HITMASK };
-
 [System.Serializable]
 public class SpriteAtlas {
 	public string spriteAtlasPath;

@@ -6,7 +6,7 @@ public class ButtonManager : MonoBehaviour {
 	/// Runs the taps for whichever ButtonList is set; with none set, OnGUI does nothing.
 	/// </summary>
 	public PageManager pageManager;
-	private ButtonList buttonList;
+	public ButtonList buttonList;
 
 	// Tilordner en liste med knapper
 	public void setButtonList(ButtonList bl) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public enum ButtonState{PRESSED, NOT_PRESSED};
-public enum ButtonType {CLICKABLE_AREA};
+public enum ButtonType {regular};
 
 /*
  * State is a primitive in the State Machine system in this game that allows characters to change

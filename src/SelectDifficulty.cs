@@ -84,7 +84,7 @@ public class SelectDifficulty : MonoBehaviour {
 
 		// Next only appears after some difficulty is picked; the field starts at its default
 		// value.
-		if (difficulty != GameDifficulty.NOT_DEFINED)
+		if (difficulty != GameDifficulty.NOT_SELECTED)
 		{ 
 			
 			GUI.contentColor = textColor;

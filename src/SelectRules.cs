@@ -99,7 +99,7 @@ public class SelectRules : MonoBehaviour {
 		
 		// Next stays hidden while no rule is picked, so GameSettings never receives the unset rule
 		// from here.
-		if (gameRules != GameRules.NOT_DEFINED)
+		if (gameRules != GameRules.NOT_SELECTED)
 		{ 
 			
 			GUI.contentColor = textColor;

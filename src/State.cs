@@ -24,5 +24,3 @@ public class State : MonoBehaviour {
 	public HitType hitType;
     public float attackDamage;
 }
-
-public enum HitType { HIGH, MID };

@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Runs a scene on typed commands; an Action among the steps runs between two commands.
+public class Play : TextReader {
+	Queue<object> steps;
+
+	Play(object[] steps) {
+		this.steps = new Queue<object>(steps);
+	}
+
+	public override string ReadLine() {
+		while (steps.Count > 0 && steps.Peek() is Action a) {
+			steps.Dequeue();
+			a();
+		}
+		return steps.Count > 0 ? (string)steps.Dequeue() : null;
+	}
+
+	public static string run(string scene, params object[] steps) {
+		Scenes.register();
+		StringWriter output = new StringWriter();
+		Engine.run(scene, new Play(steps), output);
+		return output.ToString();
+	}
+
+	// the k-th listing that the screen command printed, from 1
+	public static string screen(string output, int k) {
+		string after = output.Split("screen:\n")[k];
+		return string.Concat(after.Split('\n').TakeWhile(l => l.StartsWith("  ")).Select(l => l + "\n"));
+	}
+
+	// the scene's component of that type
+	public static T find<T>() where T : Component {
+		return Engine.live.OfType<T>().First();
+	}
+}
