@@ -14,10 +14,19 @@ public class Play : TextReader {
 		this.steps = new Queue<object>(steps);
 	}
 
+	// an Action runs between two commands; a Func<bool> runs frames until it is true
 	public override string ReadLine() {
-		while (steps.Count > 0 && steps.Peek() is Action a) {
-			steps.Dequeue();
-			a();
+		for (int frames = 0; steps.Count > 0 && !(steps.Peek() is string); ) {
+			if (steps.Peek() is Action a) {
+				steps.Dequeue();
+				a();
+			} else if (((Func<bool>)steps.Peek())()) {
+				steps.Dequeue();
+			} else if (++frames > 900) {
+				throw new TimeoutException("30 s went by in vain");
+			} else {
+				return "wait 0.0333";
+			}
 		}
 		return steps.Count > 0 ? (string)steps.Dequeue() : null;
 	}
