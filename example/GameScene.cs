@@ -151,8 +151,11 @@ public static partial class Scenes {
 		once(block, HitType.BLOCKING, 0, idle);
 		once(duckStart, HitType.NONE, 0, duckEnd);
 		once(duckEnd, HitType.NONE, 0, idle);
-		duckStart.HitMid = duckEnd.HitMid = hitMid;
-		duckStart.HitHigh = duckEnd.HitHigh = hitHigh;
+		// attacks and ducks are cut short by a hit
+		foreach (State s in new State[] {punch, kick, midKick, duckStart, duckEnd}) {
+			s.HitHigh = hitHigh;
+			s.HitMid = hitMid;
+		}
 		once(hitHigh, HitType.NONE, 0, idle);
 		once(hitMid, HitType.NONE, 0, idle);
 		once(knockbackHigh, HitType.NONE, 0, idle);

@@ -41,7 +41,7 @@ public class BasicAnimation : AnimationI {
 			}
 			
 			for (int i = 0; i < frames - 1; i++) {
-				af2[frames + i] = af[frames - i - 1];
+				af2[frames + i] = af[frames - i - 2];
 			}
 			af = af2;
 		}

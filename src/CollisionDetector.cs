@@ -129,7 +129,7 @@ public class CollisionDetector : MonoBehaviour {
 	{
 		HitType hA = playerA.mState.hitType;
 		HitType hB = playerB.mState.hitType;
-		
+		gameExecution.playerHit(playerB.mState.attackDamage, playerA.mState.attackDamage);
 		
 		// PlayerB was hit
 		
@@ -176,7 +176,6 @@ public class CollisionDetector : MonoBehaviour {
 			playerA.goToState(gameExecution.gameFlow.gameSettings.playerA.knockbackMid);
 		}
 		
-		gameExecution.playerHit(playerB.mState.attackDamage, playerA.mState.attackDamage);
 
 	}
 	
