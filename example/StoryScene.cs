@@ -48,6 +48,7 @@ public static partial class Scenes {
 		dialog.commands[5].time = 2;
 		dialog.commands[7].spriteTexture = blank("luna", 400, 600);
 		dialog.commands[10].animatedPage = rain;
+		dialog.commands[13].position = new Vector2(0.75f, 0.3f);
 
 		GameEvent gameEvent = add<GameEvent>("GameEvent");
 		gameEvent.storyManager = storyManager;

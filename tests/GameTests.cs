@@ -54,11 +54,8 @@ public class GameTests {
 		Match vs = Regex.Match(o, "drawn: \\[Luna\\] \\[(\\w+)\\] \"VS\" \"loading...\"");
 		Assert.True(vs.Success);
 		Assert.NotEqual("Luna", vs.Groups[1].Value);
-		int at = vs.Index;
-		foreach (string s in new string[] {"drawn: [DarkStreet] \"3\" [sheet] [sheet]", "\"2\"", "\"1\"", "drawn: [DarkStreet] \"Luna\" \"" + vs.Groups[1].Value + "\" [healthBar] [healthBar] [sheet] [sheet]"}) {
-			Assert.True(o.IndexOf(s, at) > at, s);
-			at = o.IndexOf(s, at);
-		}
+		Play.inOrder(o.Substring(vs.Index), "drawn: [DarkStreet] \"3\" [sheet] [sheet]", "\"2\"", "\"1\"",
+			"drawn: [DarkStreet] \"Luna\" \"" + vs.Groups[1].Value + "\" [healthBar] [healthBar] [sheet] [sheet]");
 	}
 
 	[Fact]

@@ -44,6 +44,15 @@ public class Play : TextReader {
 		return string.Concat(after.Split('\n').TakeWhile(l => l.StartsWith("  ")).Select(l => l + "\n"));
 	}
 
+	// asserts that the parts stand in the output in this order
+	public static void inOrder(string output, params string[] parts) {
+		int at = 0;
+		foreach (string p in parts) {
+			Xunit.Assert.True(output.IndexOf(p, at) >= at, p);
+			at = output.IndexOf(p, at) + p.Length;
+		}
+	}
+
 	// the scene's component of that type
 	public static T find<T>() where T : Component {
 		return Engine.live.OfType<T>().First();

@@ -13,7 +13,7 @@ namespace UnityEngine {
 
 	public static class Engine {
 
-		public class Drawn {
+		internal class Drawn {
 			public string what;
 			public Rect rect;
 
@@ -27,7 +27,7 @@ namespace UnityEngine {
 		/// The scene builders by scene name: each makes a scene's objects and wiring.
 		/// </summary>
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		public static TextWriter output = Console.Out;
+		internal static TextWriter output = Console.Out;
 
 		internal static List<Component> live = new List<Component>();
 		internal static List<Drawn> drawn = new List<Drawn>();

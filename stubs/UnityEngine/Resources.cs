@@ -25,7 +25,7 @@ namespace UnityEngine {
 	}
 
 	public static class Resources {
-		public static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 		static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
 		/// <summary>
