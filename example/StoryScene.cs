@@ -64,7 +64,6 @@ public static partial class Scenes {
 		button.width = 0.2f;
 		button.height = 0.2f;
 		button.gameEvent = gameEvent;
-		button.active = true;
 		buttonList.buttons = new ButtonInfo[] {button};
 		ButtonManager buttonManager = add<ButtonManager>("ButtonManager");
 		buttonManager.pageManager = pageManager;
