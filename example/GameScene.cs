@@ -140,9 +140,9 @@ public static partial class Scenes {
 		c.knockdownStanding = state(go, "knockdown", 3, 8, false, 0, false);
 		c.victory = state(go, "victory", 2, 4, true, 0, false);
 
-		moves(idle, punch, kick, duckStart, walkForward, walkBackward, hitHigh, hitMid);
-		moves(walkForward, punch, kick, duckStart, walkForward, walkBackward, hitHigh, hitMid);
-		moves(walkBackward, punch, midKick, duckStart, walkForward, walkBackward, hitHigh, hitMid);
+		moves(idle, punch, kick, block, duckStart, walkForward, walkBackward, hitHigh, hitMid);
+		moves(walkForward, punch, kick, block, duckStart, walkForward, walkBackward, hitHigh, hitMid);
+		moves(walkBackward, punch, midKick, block, duckStart, walkForward, walkBackward, hitHigh, hitMid);
 		walkForward.NoMatch = idle;
 		walkBackward.NoMatch = idle;
 		once(punch, HitType.HIGH, 10, idle);
@@ -188,9 +188,10 @@ public static partial class Scenes {
 		return s;
 	}
 
-	static void moves(State s, State punch, State kick, State down, State forward, State backward, State hitHigh, State hitMid) {
+	static void moves(State s, State punch, State kick, State block, State down, State forward, State backward, State hitHigh, State hitMid) {
 		s.Punch = punch;
 		s.Kick = kick;
+		s.Block = block;
 		s.Down = down;
 		s.Forward = forward;
 		s.Backward = backward;

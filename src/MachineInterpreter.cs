@@ -59,6 +59,10 @@ public class MachineInterpreter : MonoBehaviour {
 		{
 			mState = mState.Kick;
 		}
+		else if (mState.Block != null && mInput.BLOCK == ButtonState.PRESSED)
+		{
+			mState = mState.Block;
+		}
 		else if (mState.Down != null && mInput.DOWN == ButtonState.PRESSED)
 		{
 			mState = mState.Down;

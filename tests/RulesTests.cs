@@ -79,13 +79,13 @@ public class RulesTests {
 	[InlineData(true, false, false)]
 	[InlineData(false, true, false)]
 	[InlineData(true, true, false)]
-	[InlineData(true, false, true)]
-	public void collisionsHitTheTargetOrTheBlocker(bool humanPunches, bool aiPunches, bool aiBlocks) {
+	[InlineData(false, true, true)]
+	public void collisionsHitTheTargetOrTheBlocker(bool humanPunches, bool aiPunches, bool humanBlocks) {
 		List<object> steps = GameTests.fight(GameDifficulty.EASY, GameRules.BEST_OF_5, true);
 		HumanPlayer human = null;
 		AI ai = null;
-		// past the 0.2 s guard that follows the start
-		steps.Add("wait 0.2");
+		// past the 0.2 s guard that follows the start; a held block zone blocks for the state's 0.5 s
+		steps.Add(humanBlocks ? "touch 100 500 0.2" : "wait 0.2");
 		steps.Add((Action)(() => {
 			human = Play.find<HumanPlayer>();
 			ai = Play.find<AI>();
@@ -97,17 +97,15 @@ public class RulesTests {
 			if (aiPunches) {
 				ai.mI.goToState(ai.cSM.standingIdle.Punch);
 			}
-			if (aiBlocks) {
-				ai.mI.goToState(ai.cSM.block);
-			}
 		}));
 		steps.Add("wait 0.2");
 		steps.Add((Action)(() => {
 			GameExecution e = Play.find<GameExecution>();
-			Assert.Equal(aiPunches ? 91f : 100f, GameTests.field(e, "playerAhealth"), 3);
-			Assert.Equal(aiBlocks ? 94.5f : humanPunches ? 89f : 100f, GameTests.field(e, "playerBhealth"), 3);
-			Assert.Equal(aiPunches, human.mI.mState == human.character.hitHigh);
-			Assert.Equal(humanPunches && !aiBlocks, ai.mI.mState == ai.cSM.hitHigh);
+			Assert.Equal(humanBlocks ? 95.5f : aiPunches ? 91f : 100f, GameTests.field(e, "playerAhealth"), 3);
+			Assert.Equal(humanPunches ? 89f : 100f, GameTests.field(e, "playerBhealth"), 3);
+			Assert.Equal(aiPunches && !humanBlocks, human.mI.mState == human.character.hitHigh);
+			Assert.Equal(humanBlocks, human.mI.mState == human.character.block);
+			Assert.Equal(humanPunches, ai.mI.mState == ai.cSM.hitHigh);
 		}));
 		Play.run("Game", steps.ToArray());
 	}
