@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 [System.Serializable]
 public class SpriteAtlas {
@@ -102,7 +103,8 @@ public class AssetLoader : MonoBehaviour {
 					}
 				}
 			}
-		} catch {
+		} catch (System.Exception e) {
+			print("Error loading asset: " + e.Message);
 		}
 	}
 	
@@ -147,8 +149,8 @@ public class AssetLoader : MonoBehaviour {
 	
 	/// <summary>
 	/// Each atlas line must hold exactly 10 space-separated fields: key, image id, x, y, width,
-	/// height, left cut, top cut, original width, original height. Other lines are ignored. A
-	/// repeated key throws from Dictionary.Add.
+	/// height, left cut, top cut, original width, original height; decimals take a point in any
+	/// locale. Other lines are ignored. A repeated key throws from Dictionary.Add.
 	/// </summary>
 	public static void loadSpriteAtlas(string path, string navn) {
 		TextAsset ta = (TextAsset)Resources.Load(path + "/" + navn);
@@ -159,12 +161,12 @@ public class AssetLoader : MonoBehaviour {
 			if (parts.Length == 10) {
 				AtlasInfo ai = new AtlasInfo();
 				ai.bildeID = parts[1];
-				ai.x = float.Parse(parts[2]);
-				ai.y = float.Parse(parts[3]);
-				ai.width = float.Parse(parts[4]);
-				ai.height = float.Parse(parts[5]);
-				ai.leftCutOff = float.Parse(parts[6]);
-				ai.topCutOff = float.Parse(parts[7]);
+				ai.x = float.Parse(parts[2], CultureInfo.InvariantCulture);
+				ai.y = float.Parse(parts[3], CultureInfo.InvariantCulture);
+				ai.width = float.Parse(parts[4], CultureInfo.InvariantCulture);
+				ai.height = float.Parse(parts[5], CultureInfo.InvariantCulture);
+				ai.leftCutOff = float.Parse(parts[6], CultureInfo.InvariantCulture);
+				ai.topCutOff = float.Parse(parts[7], CultureInfo.InvariantCulture);
 				ai.originalWidth = int.Parse(parts[8]);
 				ai.originalHeight = int.Parse(parts[9]);
 				ai.path = path;

@@ -77,6 +77,8 @@ public class CollisionDetector : MonoBehaviour {
 	void attackHit(MachineInterpreter attacker, MachineInterpreter target)
 	{
 		HitType h = attacker.mState.hitType;
+		// read before the reaction below changes the target's state
+		bool blocking = target.mState.hitType == HitType.BLOCKING;
 		
 		if (h==HitType.HIGH && target.mState.HitHigh != null)
 		{
@@ -100,25 +102,25 @@ public class CollisionDetector : MonoBehaviour {
 		}
 		
 		// player B was hit
-		if (attacker == playerA && playerB.mState.hitType != HitType.BLOCKING)
+		if (attacker == playerA && !blocking)
 		{
 			gameExecution.playerHit(0.0f, attacker.mState.attackDamage);
 		}
 		
 		// player A was hit
-		else if (attacker == playerB && playerA.mState.hitType != HitType.BLOCKING)
+		else if (attacker == playerB && !blocking)
 		{
 			gameExecution.playerHit(attacker.mState.attackDamage, 0.0f);
 		}
 		
 		// if hitting a blocking enemy
-		else if (attacker == playerA && playerB.mState.hitType == HitType.BLOCKING)
+		else if (attacker == playerA && blocking)
 		{
 			gameExecution.playerHit(0.0f, attacker.mState.attackDamage/2.0f);
 		}
 		
 		// B hitting a blocking enemy
-		else if (attacker == playerB && playerA.mState.hitType == HitType.BLOCKING)
+		else if (attacker == playerB && blocking)
 		{
 			gameExecution.playerHit(attacker.mState.attackDamage/2.0f, 0.0f);
 		}
@@ -192,6 +194,7 @@ public class CollisionDetector : MonoBehaviour {
 		// turns a 30 pixel half overlap into 8 cells.
 		float scale = (mask_size*2)/(float) characterSize;
 		overlap = (int) (overlap*scale);
+		if (overlap > mask_size) overlap = mask_size;
 		
 		for (int i=0; i < overlap; i++) {
 			for (int j=0; j < mask_size; j++) {

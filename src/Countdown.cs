@@ -27,10 +27,10 @@ public class Countdown : MonoBehaviour {
 	
 	/// <summary>
 	/// Each digit's alpha fades at 0.5 per second, so each takes about 2 s; "3" first holds solid
-	/// for 2 s, for about 8 s in total.
+	/// for 2 s, for about 8 s in total. Only the repaint pass counts, once a frame.
 	/// </summary>
 	void OnGUI () {
-		if (!active)
+		if (!active || Event.current.type != EventType.Repaint)
 			return;
 		
 		string cd = string.Empty;

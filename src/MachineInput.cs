@@ -89,7 +89,7 @@ public class MachineInput : MonoBehaviour {
 			KICK = ButtonState.PRESSED;
 		} else if(buttonKickRight != null && buttonKickRight.isPressed() && buttonKickRight.getTimePressed() < maxHoldTime) {
 			KICK = ButtonState.PRESSED;
-		} else if(buttonKickLeft != null && buttonKickRight != null) {
+		} else if(buttonKickLeft != null || buttonKickRight != null) {
 			KICK = ButtonState.NOT_PRESSED;
 		}
 
@@ -98,7 +98,7 @@ public class MachineInput : MonoBehaviour {
 			PUNCH = ButtonState.PRESSED;
 		} else if(buttonPunchRight != null && buttonPunchRight.isPressed() && buttonPunchRight.getTimePressed() < maxHoldTime) {
 			PUNCH = ButtonState.PRESSED;
-		} else if(buttonPunchLeft != null && buttonPunchRight != null) {
+		} else if(buttonPunchLeft != null || buttonPunchRight != null) {
 			PUNCH = ButtonState.NOT_PRESSED;
 		}
 
@@ -107,7 +107,7 @@ public class MachineInput : MonoBehaviour {
 			BLOCK = ButtonState.PRESSED;
 		} else if(buttonBlockRight != null && buttonBlockRight.isPressed()) {
 			BLOCK = ButtonState.PRESSED;
-		} else if(buttonBlockLeft != null && buttonBlockRight != null) {
+		} else if(buttonBlockLeft != null || buttonBlockRight != null) {
 			BLOCK = ButtonState.NOT_PRESSED;
 		}
 

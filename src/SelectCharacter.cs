@@ -55,7 +55,7 @@ public class SelectCharacter : MonoBehaviour {
 
 	void OnGUI () 
 	{
-		// Once a character is chosen, every later frame lowers alpha by 0.5 per second, so the
+		// Once a character is chosen, every later repaint lowers alpha by 0.5 per second, so the
 		// fade lasts about two seconds before "Game" loads.
 		if (characterSelected)
 		{ 
@@ -64,7 +64,8 @@ public class SelectCharacter : MonoBehaviour {
 			GUI.backgroundColor = fadeColor;
 			GUI.color = fadeColor;
 			
-			fadeColor.a -= 0.5f * Time.deltaTime;
+			if (Event.current.type == EventType.Repaint)
+				fadeColor.a -= 0.5f * Time.deltaTime;
 			
 			if (fadeColor.a <= 0)
 			{

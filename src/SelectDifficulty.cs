@@ -9,17 +9,23 @@ public class SelectDifficulty : MonoBehaviour {
 
 	GameDifficulty difficulty;
 
-	Rect screenTitle = new Rect(0f, Screen.height*0.2f,Screen.width,Screen.height*0.1f);
-	Rect easy        = new Rect(Screen.width*0.4f,Screen.height*0.4f,Screen.width*0.2f,Screen.height*0.1f);
-	Rect normal      = new Rect(Screen.width*0.4f,Screen.height*0.5f,Screen.width*0.2f,Screen.height*0.1f);
-	Rect hard        = new Rect(Screen.width*0.4f,Screen.height*0.6f,Screen.width*0.2f,Screen.height*0.1f);
-	Rect next        = new Rect(Screen.width*0.75f,Screen.height*0.8f,Screen.width*0.2f,Screen.height*0.1f);
+	Rect screenTitle;
+	Rect easy;
+	Rect normal;
+	Rect hard;
+	Rect next;
 
 	Color textColor      = new Color(1f,1f,1f,0);
 	Color selectedColor  = new Color(0.85f,0.85f,0.1f,1f);
 	
 	// Use this for initialization
 	void Start () {
+		// Screen is read here, not in field initializers, which run before the engine is ready.
+		screenTitle = new Rect(0f, Screen.height*0.2f,Screen.width,Screen.height*0.1f);
+		easy        = new Rect(Screen.width*0.4f,Screen.height*0.4f,Screen.width*0.2f,Screen.height*0.1f);
+		normal      = new Rect(Screen.width*0.4f,Screen.height*0.5f,Screen.width*0.2f,Screen.height*0.1f);
+		hard        = new Rect(Screen.width*0.4f,Screen.height*0.6f,Screen.width*0.2f,Screen.height*0.1f);
+		next        = new Rect(Screen.width*0.75f,Screen.height*0.8f,Screen.width*0.2f,Screen.height*0.1f);
 		titleStyle.fontSize = (int)(Screen.height*0.1f);
 		tekstStyle.fontSize = (int)(Screen.height*0.07f);
 	}
@@ -30,7 +36,7 @@ public class SelectDifficulty : MonoBehaviour {
 	/// </summary>
 	public void selectDifficulty()
 	{
-		if (textColor.a < 1f)
+		if (textColor.a < 1f && Event.current.type == EventType.Repaint)
 		{ 
 			textColor.a += 1f*Time.deltaTime / 1.5f;
 			if (textColor.a > 1f)

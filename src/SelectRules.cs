@@ -9,18 +9,25 @@ public class SelectRules : MonoBehaviour {
 
 	GameRules gameRules;
 
-	Rect screenTitle = new Rect(0f, Screen.height*0.2f,Screen.width,Screen.height*0.1f);
-	Rect bestOf3        = new Rect(Screen.width*0.4f,Screen.height*0.4f,Screen.width*0.2f,Screen.height*0.1f);
-	Rect bestOf5      = new Rect(Screen.width*0.4f,Screen.height*0.5f,Screen.width*0.2f,Screen.height*0.1f);
-	Rect sliderFight        = new Rect(Screen.width*0.4f,Screen.height*0.6f,Screen.width*0.2f,Screen.height*0.1f);
-	Rect highestScore        = new Rect(Screen.width*0.4f,Screen.height*0.7f,Screen.width*0.2f,Screen.height*0.1f);
-	Rect next        = new Rect(Screen.width*0.75f,Screen.height*0.8f,Screen.width*0.2f,Screen.height*0.1f);
+	Rect screenTitle;
+	Rect bestOf3;
+	Rect bestOf5;
+	Rect sliderFight;
+	Rect highestScore;
+	Rect next;
 	
 	Color textColor      = new Color(1f,1f,1f,0);
 	Color selectedColor  = new Color(0.85f,0.85f,0.1f,1f);
 
 	// Use this for initialization
 	void Start () {
+		// Screen is read here, not in field initializers, which run before the engine is ready.
+		screenTitle = new Rect(0f, Screen.height*0.2f,Screen.width,Screen.height*0.1f);
+		bestOf3        = new Rect(Screen.width*0.4f,Screen.height*0.4f,Screen.width*0.2f,Screen.height*0.1f);
+		bestOf5      = new Rect(Screen.width*0.4f,Screen.height*0.5f,Screen.width*0.2f,Screen.height*0.1f);
+		sliderFight        = new Rect(Screen.width*0.4f,Screen.height*0.6f,Screen.width*0.2f,Screen.height*0.1f);
+		highestScore        = new Rect(Screen.width*0.4f,Screen.height*0.7f,Screen.width*0.2f,Screen.height*0.1f);
+		next        = new Rect(Screen.width*0.75f,Screen.height*0.8f,Screen.width*0.2f,Screen.height*0.1f);
 
 		titleStyle.fontSize = (int)(Screen.height*0.1f);
 		tekstStyle.fontSize = (int)(Screen.height*0.07f);
@@ -34,7 +41,7 @@ public class SelectRules : MonoBehaviour {
 	/// </summary>
 	public void selectRules()
 	{
-		if (textColor.a < 1f)
+		if (textColor.a < 1f && Event.current.type == EventType.Repaint)
 		{ 
 			textColor.a += 1f*Time.deltaTime / 1.5f;
 			if (textColor.a > 1f)

@@ -141,10 +141,9 @@ public class StoryManager : MonoBehaviour {
 			// wait for user input
 			case DialogCommandType.WAIT_FOR_PLAYER:
 				dialogCommand = com;
-				// The button state at the moment the wait begins is recorded, though
-				// WAIT_FOR_PLAYER itself is completed by any held button or touch in
-				// handleDialogCommand.
-				mouseButtonState = Input.GetMouseButton(0);
+				// A button or touch held when the wait begins is recorded, so that it must be let
+				// go before a press completes WAIT_FOR_PLAYER in handleDialogCommand.
+				mouseButtonState = Input.GetMouseButton(0) || Input.touchCount > 0;
 				return false;
 			
 			// wait for fading
@@ -198,8 +197,9 @@ public class StoryManager : MonoBehaviour {
 				break;
 
 			case DialogCommandType.WAIT_FOR_PLAYER:
-				// A held button completes this wait at once; it does not require a fresh press.
-				if (Input.GetMouseButton(0) || Input.touchCount > 0) dialogCommand = null;
+				// Only a fresh press or touch completes this wait.
+				if (!mouseButtonState && (Input.GetMouseButton(0) || Input.touchCount > 0)) dialogCommand = null;
+				else if (!Input.GetMouseButton(0) && Input.touchCount == 0) mouseButtonState = false;
 				break;
 			
 			case DialogCommandType.WAIT_FOR_SCROLLING:

@@ -45,8 +45,14 @@ public class GameTests {
 	[Fact]
 	public void matchSetupShowsMenusVersusScreenAndCountdown() {
 		GameSettings.selectedCharacter = "Luna";
-		string o = Play.run("Game", "wait 1.6", "click 1088 612", "screen", "click 640 324", "click 1088 612",
-			"wait 1.6", "click 1088 612", "screen", "click 640 324", "click 1088 612", "wait 20");
+		List<object> steps = new List<object> {"wait 1.6", "click 1088 612", "screen", "click 640 324", "click 1088 612",
+			"wait 1.6", "click 1088 612", "screen", "click 640 324", "click 1088 612"};
+		// the countdown's 8 s go by in frames, however many GUI passes the 70 clicks (4.7 s) add
+		steps.Add((Func<bool>)(() => (bool)typeof(Countdown).GetField("active", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Play.find<Countdown>())));
+		steps.AddRange(Enumerable.Repeat("click 1000 600", 70));
+		steps.Add((Action)(() => Assert.False(Play.find<GameExecution>().gameIsRunning())));
+		steps.Add("wait 20");
+		string o = Play.run("Game", steps.ToArray());
 		Assert.DoesNotContain("Next", Play.screen(o, 1));
 		Assert.Contains("\"Select difficulty\"", Play.screen(o, 1));
 		Assert.DoesNotContain("Next", Play.screen(o, 2));

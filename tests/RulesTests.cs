@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -76,11 +77,12 @@ public class RulesTests {
 	}
 
 	[Theory]
-	[InlineData(true, false, false)]
-	[InlineData(false, true, false)]
-	[InlineData(true, true, false)]
-	[InlineData(false, true, true)]
-	public void collisionsHitTheTargetOrTheBlocker(bool humanPunches, bool aiPunches, bool humanBlocks) {
+	[InlineData(true, false, false, false)]
+	[InlineData(false, true, false, false)]
+	[InlineData(true, true, false, false)]
+	[InlineData(false, true, true, false)]
+	[InlineData(false, true, true, true)]
+	public void collisionsHitTheTargetOrTheBlocker(bool humanPunches, bool aiPunches, bool humanBlocks, bool blockReacts) {
 		List<object> steps = GameTests.fight(GameDifficulty.EASY, GameRules.BEST_OF_5, true);
 		HumanPlayer human = null;
 		AI ai = null;
@@ -91,6 +93,9 @@ public class RulesTests {
 			ai = Play.find<AI>();
 			human.ca.positionX = 0.45f;
 			ai.ca.positionX = 0.51f;
+			if (blockReacts) {
+				human.character.block.HitHigh = human.character.hitHigh;
+			}
 			if (humanPunches) {
 				human.mI.goToState(human.character.standingIdle.Punch);
 			}
@@ -103,8 +108,8 @@ public class RulesTests {
 			GameExecution e = Play.find<GameExecution>();
 			Assert.Equal(humanBlocks ? 95.5f : aiPunches ? 91f : 100f, GameTests.field(e, "playerAhealth"), 3);
 			Assert.Equal(humanPunches ? 89f : 100f, GameTests.field(e, "playerBhealth"), 3);
-			Assert.Equal(aiPunches && !humanBlocks, human.mI.mState == human.character.hitHigh);
-			Assert.Equal(humanBlocks, human.mI.mState == human.character.block);
+			Assert.Equal(aiPunches && (!humanBlocks || blockReacts), human.mI.mState == human.character.hitHigh);
+			Assert.Equal(humanBlocks && !blockReacts, human.mI.mState == human.character.block);
 			Assert.Equal(humanPunches, ai.mI.mState == ai.cSM.hitHigh);
 		}));
 		Play.run("Game", steps.ToArray());
@@ -146,6 +151,11 @@ public class RulesTests {
 			string command = (string)checks[i];
 			steps.AddRange(new object[] {"wait 0.5", command, (Action)(() => Assert.True(expected == button(), command))});
 		}
+		// with the left buttons alone, a press still ends
+		steps.Add((Action)(() => input().buttonPunchRight = input().buttonKickRight = input().buttonBlockRight = null));
+		steps.AddRange(new object[] {"wait 0.5", "touch 100 200 0.1", "touch 100 350 0.1", "touch 100 500 0.1", "wait 0.1"});
+		steps.Add((Action)(() => Assert.Equal(new ButtonState[] {ButtonState.NOT_PRESSED, ButtonState.NOT_PRESSED, ButtonState.NOT_PRESSED},
+			new ButtonState[] {input().PUNCH, input().KICK, input().BLOCK})));
 		Play.run("Game", steps.ToArray());
 	}
 
@@ -172,7 +182,13 @@ public class RulesTests {
 		};
 		BasicAnimation pingPong = animation(true, false), reverse = animation(false, true);
 		AnimationFrame missing = null;
-		string o = Play.run("Loader", (Action)(() => {
+		// the atlas loads anew, on a machine whose locale writes 0,5 and 1.000
+		typeof(AssetLoader).GetField("atlasLoaded", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		((System.Collections.IDictionary)typeof(AssetLoader).GetField("spriteAtlas", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		string o = Play.run("Loader", (Action)(() => CultureInfo.CurrentCulture = comma), (Action)(() => {
 			pingPong.Start();
 			reverse.Start();
 			missing = new AnimationFrame("Fighters", "nosuch");

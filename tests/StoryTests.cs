@@ -39,10 +39,12 @@ public class StoryTests {
 
 	[Fact]
 	public void aTextWaitsForAFreshPress() {
-		object[] steps = dialog(command(DialogCommandType.WAIT_FOR_PLAYER, 0), command(DialogCommandType.TEXT_ON_SCREEN, 0));
-		string o = Play.run("Story", steps[0], steps[1], "wait 0.2", "click 640 360", "wait 0.2", "screen", "click 640 360", "wait 0.2", "screen");
-		Assert.Contains("\"after\"", Play.screen(o, 1));
-		Assert.DoesNotContain("\"after\"", Play.screen(o, 2));
+		object[] steps = dialog(command(DialogCommandType.WAIT, 0.2f), command(DialogCommandType.WAIT_FOR_PLAYER, 0), command(DialogCommandType.TEXT_ON_SCREEN, 0));
+		// a touch held from before the wait began does not end it
+		string o = Play.run("Story", steps[0], steps[1], "touch 1000 600 0.5", "wait 0.1", "screen", "click 640 360", "wait 0.2", "screen", "click 640 360", "wait 0.2", "screen");
+		Assert.DoesNotContain("\"after\"", Play.screen(o, 1));
+		Assert.Contains("\"after\"", Play.screen(o, 2));
+		Assert.DoesNotContain("\"after\"", Play.screen(o, 3));
 	}
 
 	[Theory]
