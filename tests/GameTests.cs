@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5-9: the match from setup to the last round, through the example's Game scene.
+// The match from setup to the last round, through the example's Game scene.
 public class GameTests {
 
 	// menu rows: difficulty Easy, Normal, Hard and rules Best of 3, Best of 5, Slider Fight, Highest Score

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-4: splash, main menu, how-to-play guide, character select.
+// Splash, main menu, how-to-play guide, character select.
 public class MenuTests {
 
 	[Fact]

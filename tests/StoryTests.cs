@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10-11: the Story scene's dialog and page button.
+// The Story scene's dialog and page button.
 public class StoryTests {
 
 	[Fact]
