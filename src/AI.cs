@@ -93,8 +93,7 @@ public class AI : MonoBehaviour {
 		// Check for duck
 		if (canAttack && runPlayerAlgo && (mI.mState==cSM.standingIdle || mI.mState == cSM.walkForward || mI.mState == cSM.walkBackward))
 		{
-			bool isDucking = checkForDuck();
-			if (isDucking) return;
+			if (checkForDuck()) return;
 		}
 		
 		// perform mid kick if backward is pressed

@@ -55,7 +55,7 @@ public class CharacterAnimator : MonoBehaviour {
 		
 		if(this.anim.getFps() > 0)
 		{
-			float timePerFrame = 1/(float)this.anim.getFps();
+			float timePerFrame = 1/this.anim.getFps();
 			// The frame is derived from elapsed time, not counted, so slow frames skip animation
 			// frames instead of slowing the animation.
 			this.frame = (int)(this.animTime/timePerFrame);
@@ -72,7 +72,7 @@ public class CharacterAnimator : MonoBehaviour {
 		
 		//Movement
 		
-		float timePerFrame2 = 1/(float)this.anim.getFps();
+		float timePerFrame2 = 1/this.anim.getFps();
 		float horizontalMovement;
 		// The frame's movement is per animation frame, scaled to this frame's time, e.g. 0.01 at
 		// 10 fps over 0.05 seconds moves 0.005.

@@ -44,8 +44,7 @@ public class StoryManager : MonoBehaviour {
             // Commands that finish at once (moves, sprites, fades started) return true, so a whole
             // run of them executes in the same frame until a waiting command or the end is
             // reached.
-            bool dialogDone = false;
-            dialogDone = executeDialog();
+            bool dialogDone = executeDialog();
             while (dialogDone == true)
             {
                 print(dialogDone);
@@ -186,8 +185,7 @@ public class StoryManager : MonoBehaviour {
 	 */
 	void handleDialogCommand()
 	{
-		DialogCommandType type = dialogCommand.dialogType;
-		switch (type)
+		switch (dialogCommand.dialogType)
 		{
 			case DialogCommandType.WAIT:
 				// The command object itself is counted down, so reusing the same DialogCommand
