@@ -21,14 +21,14 @@ public class BasicAnimation : AnimationI {
 		af = new AnimationFrame[frames];
 		
 		for(int i = 0; i < af.Length; i++) {
-			string temp = AnimationName;
+			string frameName = AnimationName;
 			
 			if (i < 10)
-				temp = temp+"0"+i;
+				frameName = frameName+"0"+i;
 			else
-				temp = temp+i;
+				frameName = frameName+i;
 			
-			af[i] = new AnimationFrame(AnimationPath,temp);
+			af[i] = new AnimationFrame(AnimationPath,frameName);
 			af[i].setHorizontalMovement(horizontalMovement);
 		}
 		
@@ -48,13 +48,13 @@ public class BasicAnimation : AnimationI {
 		
 		// Reversal runs after ping-pong, so it reverses the combined sequence.
 		if (reverse) {
-			AnimationFrame[] frames = new AnimationFrame[af.Length];
+			AnimationFrame[] reversed = new AnimationFrame[af.Length];
 			
-			for (int i = 0; i < frames.Length; i++) {
-				frames[i] = af[af.Length - i - 1];
+			for (int i = 0; i < reversed.Length; i++) {
+				reversed[i] = af[af.Length - i - 1];
 			}
 			
-			af = frames;
+			af = reversed;
 		}
 	}
 

@@ -126,43 +126,43 @@ public class GameExecution : MonoBehaviour {
 	/// </summary>
 	public void playerHit(float playerAdamage, float playerBdamage) {
 		
-		float tempA;
-		float tempB;
+		float damageA;
+		float damageB;
 		
 		if (gameFlow.gameSettings.gameDifficulty == GameDifficulty.EASY) {
-			tempA = playerAdamage * 0.90f;
-			tempB = playerBdamage * 1.10f;
+			damageA = playerAdamage * 0.90f;
+			damageB = playerBdamage * 1.10f;
 		} else if (gameFlow.gameSettings.gameDifficulty == GameDifficulty.HARD) {
-			tempA = playerAdamage * 1.10f;
-			tempB = playerBdamage * 0.90f;
+			damageA = playerAdamage * 1.10f;
+			damageB = playerBdamage * 0.90f;
 		} else {
-			tempA = playerAdamage;
-			tempB = playerBdamage;
+			damageA = playerAdamage;
+			damageB = playerBdamage;
 		}
 		
 		// A player hit within 0.2 s of their last counted hit takes no damage, so one attack
 		// overlapping several frames counts once.
 		if (playerAhitTimer < 0.2f)
-			tempA = 0.0f;
+			damageA = 0.0f;
 		
 		if (playerBhitTimer < 0.2f)
-			tempB = 0.0f;
+			damageB = 0.0f;
 
-		if (tempA > 0.0f)
+		if (damageA > 0.0f)
 			playerAhitTimer = 0.0f;
-		if (tempB > 0.0f)
+		if (damageB > 0.0f)
 			playerBhitTimer = 0.0f;
 		
-		playerAhealth -= tempA;
-		playerBhealth -= tempB;
+		playerAhealth -= damageA;
+		playerBhealth -= damageB;
 		
 		// Each player scores 100 points per damage dealt: 11 damage to B gives A 1100.
-		playerAscore += (int)(tempB * 100);
-		playerBscore += (int)(tempA * 100);
+		playerAscore += (int)(damageB * 100);
+		playerBscore += (int)(damageA * 100);
 		
 		// Damage to A pushes the slider positive, damage to B negative; it stays within -100..100.
-		sliderPosition += tempA;
-		sliderPosition -= tempB;
+		sliderPosition += damageA;
+		sliderPosition -= damageB;
 		
 		if (playerAhealth < 0.0f)
 			playerAhealth = 0.0f;

@@ -144,25 +144,25 @@ public class GameFlow : MonoBehaviour {
 		cs[11] = gameSettings.Tank;
 		
 		for (int i = 0; i < 1; i++) {
-			CharacterSM ah = null;
+			CharacterSM opponent = null;
 			
 			// A new Random is seeded from the clock on every pass.
 			System.Random rand = new System.Random();
 			
 			do {
-				int temp = rand.Next(12);
-				ah = cs[temp];
+				int index = rand.Next(cs.Length);
+				opponent = cs[index];
 				
-				if (ah != null && string.Compare(ah.name,gameSettings.playerA.name) == 0) {
-					ah = null;
-					cs[temp] = null;
-				} else if (ah != null) {
-					cs[temp] = null;
+				if (opponent != null && string.Compare(opponent.name,gameSettings.playerA.name) == 0) {
+					opponent = null;
+					cs[index] = null;
+				} else if (opponent != null) {
+					cs[index] = null;
 				}
 				
-			} while (ah == null);
+			} while (opponent == null);
 			
-			gameSettings.opponentList[i] = ah;
+			gameSettings.opponentList[i] = opponent;
 		}
 	}
 	

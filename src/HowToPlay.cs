@@ -108,25 +108,25 @@ public class HowToPlay : MonoBehaviour {
 
 	private void visSide0 () {
 		Rect a = new Rect(Screen.width*0.2f, Screen.height*0.2f, Screen.width*0.6f, Screen.height*0.6f);
-		string scrTmp = "Be aware that this is an early release version of BHU. It is fully playable but it's not complete.";
-		scrTmp += " The game will receive several updates in the future.\n\n";
-		scrTmp += "To get started simply select Start game at the main menu. This will let you pick a character to use and set you up against a random opponent. Note that in this early release version there is no tournament or other game modes, there is just a single match again a random opponent. Future updates will add support for more modes such as a tournament.\n\n";
-		scrTmp += "Touch the Next button to proceed.";
-		GUI.Label(a, scrTmp, tekstStyle);
+		string tekst = "Be aware that this is an early release version of BHU. It is fully playable but it's not complete.";
+		tekst += " The game will receive several updates in the future.\n\n";
+		tekst += "To get started simply select Start game at the main menu. This will let you pick a character to use and set you up against a random opponent. Note that in this early release version there is no tournament or other game modes, there is just a single match again a random opponent. Future updates will add support for more modes such as a tournament.\n\n";
+		tekst += "Touch the Next button to proceed.";
+		GUI.Label(a, tekst, tekstStyle);
 	}
 
 	private void visSide1 () {
 		Rect a = new Rect(Screen.width*0.2f, Screen.height*0.2f, Screen.width*0.6f, Screen.height*0.6f);
-		string scrTmp = "When you've selected your character you will get to choose the game rules.\n\nBest of 3 and Best of 5 means you'll fight either three or five rounds against your opponent and the winner being whoever won the most rounds.\n\n";
-		scrTmp += "In Slider Fight there is a slider at the top of the screen. When you land a hit on your opponent it moves to the left and when your opponent lands a hit it moves to the right. When it reaches either the left or right edge the match is over.\n\n";
-		scrTmp += "In highest score you get points everytime you hit your opponent. At the end of the match, after 90 seconds, the winner is the one with the highest score.";
-		GUI.Label(a, scrTmp, tekstStyle);
+		string tekst = "When you've selected your character you will get to choose the game rules.\n\nBest of 3 and Best of 5 means you'll fight either three or five rounds against your opponent and the winner being whoever won the most rounds.\n\n";
+		tekst += "In Slider Fight there is a slider at the top of the screen. When you land a hit on your opponent it moves to the left and when your opponent lands a hit it moves to the right. When it reaches either the left or right edge the match is over.\n\n";
+		tekst += "In highest score you get points everytime you hit your opponent. At the end of the match, after 90 seconds, the winner is the one with the highest score.";
+		GUI.Label(a, tekst, tekstStyle);
 	}
 
 	private void visSide2 () {
 		Rect a = new Rect(Screen.width*0.2f, Screen.height*0.2f, Screen.width*0.6f, Screen.height*0.6f);
-		string scrTmp = "On the next few pages we'll show you some screenshots from the game with explanations on what the different things stand for and how to control your character.";
-		GUI.Label(a, scrTmp, tekstStyle);
+		string tekst = "On the next few pages we'll show you some screenshots from the game with explanations on what the different things stand for and how to control your character.";
+		GUI.Label(a, tekst, tekstStyle);
 	}
 
 	private void visScreenshots () {
@@ -146,16 +146,16 @@ public class HowToPlay : MonoBehaviour {
 
 	private void visSide6 () {
 		Rect a = new Rect(Screen.width*0.2f, Screen.height*0.2f, Screen.width*0.6f, Screen.height*0.6f);
-		string scrTmp = "Controlling your character can be done by either using on-screen buttons or touching specific parts of the screen. On the next page you will see these areas marked.\n\n";
-		scrTmp += "In order to enable on-screen buttons simply select that option at the main menu. And they work as follows:\n\nL = Move Left, R = Move Right, P = Punch, K = Kick\n\n";
-		scrTmp += "By swiping your finger downwards your character can duck to avoid attacks.";
-		GUI.Label(a, scrTmp, tekstStyle);
+		string tekst = "Controlling your character can be done by either using on-screen buttons or touching specific parts of the screen. On the next page you will see these areas marked.\n\n";
+		tekst += "In order to enable on-screen buttons simply select that option at the main menu. And they work as follows:\n\nL = Move Left, R = Move Right, P = Punch, K = Kick\n\n";
+		tekst += "By swiping your finger downwards your character can duck to avoid attacks.";
+		GUI.Label(a, tekst, tekstStyle);
 	}
 
 	private void visSide8 () {
 		Rect a = new Rect(Screen.width*0.2f, Screen.height*0.2f, Screen.width*0.6f, Screen.height*0.6f);
-		string scrTmp = "And that's it! Touch the Main Menu button to go back and start the game.";
-		GUI.Label(a, scrTmp, tekstStyle);
+		string tekst = "And that's it! Touch the Main Menu button to go back and start the game.";
+		GUI.Label(a, tekst, tekstStyle);
 	}
 
 }

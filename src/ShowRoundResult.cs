@@ -89,12 +89,12 @@ public class ShowRoundResult : MonoBehaviour {
 				GUI.Label(textArea, "It's a draw!", textStyle);
 			} else if (resultat == roundResult.PLAYER_A_WINS)
 			{ 
-				string action = gameFlow.gameSettings.playerA.name;
-				GUI.Label(textArea, action + " wins", textStyle);
+				string winner = gameFlow.gameSettings.playerA.name;
+				GUI.Label(textArea, winner + " wins", textStyle);
 			} else if (resultat == roundResult.PLAYER_B_WINS)
 			{ 
-				string action = gameFlow.gameSettings.playerB.name;
-				GUI.Label(textArea, action + " wins", textStyle);
+				string winner = gameFlow.gameSettings.playerB.name;
+				GUI.Label(textArea, winner + " wins", textStyle);
 			}
 		}
 		
@@ -114,15 +114,15 @@ public class ShowRoundResult : MonoBehaviour {
 			    (rules == GameRules.BEST_OF_5)&&(playerAwins >= 3))
 			{
 				// player A has won the match
-				string action = gameFlow.gameSettings.playerA.name;
-				GUI.Label(textArea, action + " wins match" , textStyle);
+				string winner = gameFlow.gameSettings.playerA.name;
+				GUI.Label(textArea, winner + " wins match" , textStyle);
 				
 			} else if ((rules == GameRules.BEST_OF_3)&&(playerBwins >= 2)||
 			           (rules == GameRules.BEST_OF_5)&&(playerBwins >= 3))
 			{
 				// player B has won the match
-				string action = gameFlow.gameSettings.playerB.name;
-				GUI.Label(textArea, action + " wins match", textStyle);
+				string winner = gameFlow.gameSettings.playerB.name;
+				GUI.Label(textArea, winner + " wins match", textStyle);
 				
 			} else if (resultat == roundResult.DRAW)
 			{ 
@@ -131,18 +131,18 @@ public class ShowRoundResult : MonoBehaviour {
 			{ 
 				
 				// Any result that is neither a draw nor A winning is shown as a win for player B.
-				string action;
+				string winner;
 				
 				if (resultat == roundResult.PLAYER_A_WINS)
 				{
-					action = gameFlow.gameSettings.playerA.name;
+					winner = gameFlow.gameSettings.playerA.name;
 				}
 				else
 				{
-					action = gameFlow.gameSettings.playerB.name;
+					winner = gameFlow.gameSettings.playerB.name;
 				}
 				
-				GUI.Label(textArea, action + " wins round", textStyle);
+				GUI.Label(textArea, winner + " wins round", textStyle);
 			}
 		}
 }

@@ -44,14 +44,14 @@ public class StoryManager : MonoBehaviour {
             // Commands that finish at once (moves, sprites, fades started) return true, so a whole
             // run of them executes in the same frame until a waiting command or the end is
             // reached.
-            bool dialogDone = executeDialog();
-            while (dialogDone == true)
+            bool commandDone = executeDialog();
+            while (commandDone == true)
             {
-                print(dialogDone);
-                dialogDone = executeDialog();
+                print(commandDone);
+                commandDone = executeDialog();
             }
 
-            print(dialogDone);
+            print(commandDone);
 		}
 	}
 	

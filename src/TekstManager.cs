@@ -17,12 +17,12 @@ public class TekstManager : MonoBehaviour {
         tekstStyle.fontSize = (int)(Screen.height * 0.04f);
     }
 	/*
-	 * textOnPage() writes a text on the page. The tekstAnchor defines how the text is 'anchored' 
+	 * textOnPage() writes a text on the page. The anchor defines how the text is 'anchored' 
      * relative to the given position
 	 */
 	public void textOnPage(float x, float y, PageAnchor anchor, string tekst, Color tekstColor, Color strokeColor)
 	{
-		// calculate screen x and y position, then adjust according to textAnchor
+		// calculate screen x and y position, then adjust according to anchor
 		Vector2 screenPos = pageManager.screenPosition(x,y);		
 		// Measuring the text lets the anchor shift it: CENTER moves it left by half its width,
 		// RIGHT by its full width, LEFT leaves it at the position.
@@ -45,7 +45,7 @@ public class TekstManager : MonoBehaviour {
 	 */
 	public void textOnScreen(float x, float y, PageAnchor anchor, string tekst, Color tekstColor, Color strokeColor)
 	{
-		// calculate screen x and y position, then adjust according to textAnchor
+		// calculate screen x and y position, then adjust according to anchor
 		Vector2 screenPos = new Vector2(x*Screen.width,y*Screen.height);
 		Vector2 sizeVec = tekstStyle.CalcSize(new GUIContent(tekst));
 		if (anchor == PageAnchor.CENTER)
